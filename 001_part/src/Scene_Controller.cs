@@ -98,6 +98,7 @@ public class Scene_Controller : MonoBehaviour {
 		} else {
 			ref_currentLevelMeta = ref_modes [Singleton<Game_Controller>.Instance.selected_Mission - 1].ref_levelMetas [Singleton<Game_Controller>.Instance.selected_Level - 1];
 			selected_enemyIndex = ref_currentLevelMeta.ref_selected_enemyIndex;
+			total_waves = ref_currentLevelMeta.total_waves;
 			default_Length = total_waves [waves_Counter - 1];
 
 			// Totals every wave, so waves {3, 5} give 8.
@@ -162,6 +163,11 @@ public class Scene_Controller : MonoBehaviour {
 
 			
 		}
+	}
+
+	void Game_Complete ()
+	{
+		Singleton<Game_Controller>.Instance.ref_GamePlayCanvas.GameCompleted ();
 	}
 
 }

@@ -1,0 +1,2 @@
+// Stand-in for NGUI's UILabel: an empty component.
+public class UILabel : UnityEngine.MonoBehaviour { }
