@@ -27,6 +27,7 @@ namespace UnityEngine
 		/// <summary>The scene builders, by scene name; their order gives the build index.</summary>
 		public static List<(string name, Action build)> Scenes = new List<(string, Action)>();
 		public static string Scene { get; internal set; }
+		public static IEnumerable<GameObject> Objects => objects;
 
 		public static void Register(string name, Action build) => Scenes.Add((name, build));
 

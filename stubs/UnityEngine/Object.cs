@@ -9,8 +9,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string own_name;
 		internal bool destroyed;
+
+		public virtual string name { get => own_name; set => own_name = value; }
 
 		public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 		public static bool operator ==(Object a, Object b) => !a ? !b : ReferenceEquals(a, b);
@@ -59,6 +61,8 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : class => components.FirstOrDefault(c => c is T && !c.destroyed) as T;
 
+		public T[] GetComponents<T>() where T : class => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+
 		public T AddComponent<T>() where T : Component, new()
 		{
 			var c = new T { gameObject = this };
@@ -88,6 +92,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public bool CompareTag(string t) => gameObject.CompareTag(t);

@@ -1,0 +1,297 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The game's scenes, built in code as the scene files would hold them and registered with the
+/// engine stand-in, so that the scripts' own loads work. Art is left blank: clips, sprites and
+/// materials are empty placeholders. Each scene is built under an inactive root whose fields are
+/// set before it is activated, as Unity wakes a loaded scene.
+/// </summary>
+public static class Scenes
+{
+	public const float BodyHeight = 0.5f;
+	static readonly string[] Weapons = { "Pistol", "Rifle", "Shotgun", "Sniper" };
+	static readonly string[] Medkits = { "Small_Medkit", "Medkit", "Big_Medkit" };
+
+	public static void Register()
+	{
+		Engine.Scenes.Clear();
+		Engine.Register("Splash", Splash);
+		Engine.Register("Main_MenuS", Menu);
+		Engine.Register("Menu", Menu);
+		Engine.Register("Loading", () => Obj("Loading", null).AddComponent<Loading>());
+		Engine.Register("Level", () => Level(false, false));
+		Engine.Register("Tutorial", () => Level(true, false));
+		Engine.Register("Waves", () => Level(false, true));
+	}
+
+	static GameObject Obj(string name, GameObject parent, float x = 0, float y = 0, float z = 0, bool active = true)
+	{
+		var g = new GameObject(name);
+		g.SetActive(active);
+		if (parent != null) g.transform.parent = parent.transform;
+		g.transform.position = new Vector3(x, y, z);
+		return g;
+	}
+
+	static Text Txt(string name, GameObject parent, bool active = true) => Obj(name, parent, active: active).AddComponent<Text>();
+	static Image Img(string name, GameObject parent) => Obj(name, parent).AddComponent<Image>();
+	static AudioClip Clip(string name) => new AudioClip { name = name };
+
+	static void Set(object target, string field, object value) =>
+		target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
+
+	/// <summary>The objects that scripts look up by name: the sound controller and the ad script.</summary>
+	static void Shared()
+	{
+		var sound = Obj("SoundController", null, active: false);
+		var s = sound.AddComponent<SoundController>();
+		s.ref_AudioSourceBG = sound.AddComponent<AudioSource>();
+		s.ref_AudioSourceFX = sound.AddComponent<AudioSource>();
+		s.ref_AudioSourceBG.clip = Clip("menu_music");
+		s.ref_gamePlayBG = Clip("gameplay_music");
+		s.ref_buttonClip = Clip("button");
+		s.ref_voiceOvers = new[] { Clip("voice_1"), Clip("voice_2"), Clip("voice_3") };
+		s.ref_deathVoice = Clip("death_voice");
+		s.ref_whistle = Clip("whistle");
+		s.ref_gameComplete = Clip("game_complete");
+		sound.SetActive(true);
+		Obj("Admob", null).AddComponent<GoogleMobileAdsDemoScript>();
+	}
+
+	public static void Splash()
+	{
+		var root = Obj("Splash", null, active: false);
+		var splash = root.AddComponent<Splash_settings1>();
+		splash.ref_source = root.AddComponent<AudioSource>();
+		splash.ref_audio = Clip("splash");
+		splash.ref_inmg = Img("Logo", root);
+		root.SetActive(true);
+	}
+
+	static Store_Inventroy Inventory(GameObject root)
+	{
+		var inventory = Obj("StoreSettings", root).AddComponent<Store_Inventroy>();
+		inventory.ref_Inventory_Types = new[] { Items(Medkits, 50), Items(Weapons, 500) };
+		return inventory;
+	}
+
+	static Store_Inventroy.Inventory_Type Items(string[] names, int price) => new Store_Inventroy.Inventory_Type
+	{
+		ref_Inventory_Sub_Types = names.Select((n, i) => new Store_Inventroy.Inventory_Sub_Type { inventory_Sub_name = n, price = price * (i + 1) }).ToArray()
+	};
+
+	public static void Menu()
+	{
+		Shared();
+		var root = Obj("Menu", null, active: false);
+		Obj("MainMenu", root).AddComponent<MainMenuUI>();
+		var inventory = Inventory(root);
+		var store = Obj("StorePanel", root);
+		var handler = store.AddComponent<Store_Selection_Handler>();
+		store.AddComponent<Store_ScreenUI>();
+		handler.Object_name = Txt("ItemName", store);
+		handler.Object_Image = Img("ItemImage", store);
+		handler.Buy_Objects = Obj("BuyButton", store);
+		handler.object_price = Txt("Price", handler.Buy_Objects);
+		handler.ref_store_Setting = inventory;
+		handler.Continue_Btn = Obj("ContinueButton", store);
+		handler.ref_weapons_Details = Weapons.Select((n, i) => new Store_Selection_Handler.weapons_Details
+		{
+			ref_weapon_name = n, ref_weapon_id = i, ref_price = 500 * (i + 1), ref_weapon_sprite = new Sprite { name = n }, ref_weapon_image = Img(n + "Icon", store)
+		}).ToArray();
+		handler.ref_Medikit_Details = Medkits.Select((n, i) => new Store_Selection_Handler.Medikit_Details
+		{
+			ref_medikit_name = n, ref_medikit_id = i, ref_medikit_price = 50 * (i + 1), ref_medikit_sprite = new Sprite { name = n }, ref_medikit_image = Img(n + "Icon", store)
+		}).ToArray();
+		handler.ref_buy_Popup = Obj("BuyPanel", store);
+		handler.ref_fail_buy_Popup = Obj("BuyFailPanel", store);
+		handler.ref_comp_buy_Popup = Obj("BuyCompletePanel", store);
+		root.SetActive(true);
+	}
+
+	static GameObject Enemy(string name, GameObject prefabs, Enemy_AI_Human.enemyType type, GameObject rocket)
+	{
+		var g = Obj(name, prefabs);
+		g.tag = "Enemy";
+		g.AddComponent<NavMeshAgent>();
+		g.AddComponent<Animation>();
+		g.AddComponent<AudioSource>();
+		var body = Obj("Body", g, 0, BodyHeight, 0);
+		body.AddComponent<Collider>().radius = 1f;
+		body.AddComponent<Enemy_Body>();
+		var weapon = g.AddComponent<WeaponController>();
+		weapon.projectiles = new[] { rocket };
+		var ai = g.AddComponent<Enemy_AI_Human>();
+		ai.ref_enemy_type = type;
+		ai.ref_enemyMode = Enemy_AI_Human.enemyMode.happy;
+		ai.ref_enemyStatus = Enemy_AI_Human.enemyStatus.idle;
+		ai.ray_point = Obj("RayPoint", g, 0, BodyHeight, 0);
+		ai.ref_muzzle = Obj("Muzzle", g, 0, 1, 1, false);
+		ai.ref_bazooka_muzzle = Obj("BazookaMuzzle", g, 0, 1.5f, 1, false);
+		ai.ref_rpg = rocket;
+		ai.ref_rpg_point = ai.ref_bazooka_muzzle;
+		ai.weaponControllr = weapon;
+		ai.range_area = 8;
+		ai.anger_Threshold = 60;
+		ai.attacking_Dist = 12;
+		ai.basic_speed = 1.5f;
+		ai.player_chase_speed = 4;
+		ai.fake_chase_speed = 3;
+		ai.ref_Alert_Range = 15;
+		ai.ref_death_sound = Clip("enemy_death");
+		ai.ref_alertAudio = new[] { Clip("alert_1"), Clip("alert_2") };
+		ai.ref_audios = new[] { Clip("enemy_fire"), Clip("enemy_reload") };
+		return g;
+	}
+
+	static LevelMeta LevelMeta(string name, GameObject missions)
+	{
+		var g = Obj(name, missions);
+		var meta = g.AddComponent<LevelMeta>();
+		meta.ref_PlayerPOS = Obj("PlayerPOS", g).transform;
+		meta.ref_desire_Level = new LevelMeta.Level_Details
+		{
+			ref_StartingPOS = new[] { Obj("Start1", g, 0, 0, 20).transform, Obj("Start2", g, 6, 0, 20).transform },
+			ref_Bazooka_StartingPOS = new[] { Obj("BazookaStart1", g, -6, 0, 20).transform },
+		};
+		meta.DoorsToOpen = new GameObject[0];
+		meta.total_waves = new[] { 2, 1 };
+		return meta;
+	}
+
+	/// <summary>A level; with tutorial its tutorial runs, with waves a Scene_Controller runs the wave mode.</summary>
+	public static void Level(bool tutorial, bool waves)
+	{
+		Shared();
+		var root = Obj("Level", null, active: false);
+		var prefabs = Obj("Prefabs", root, active: false);
+		Inventory(root);
+		var rocket = Obj("Rocket", prefabs);
+		var rifle = Enemy("Rifle_Enemy", prefabs, Enemy_AI_Human.enemyType.ak47holder, rocket);
+		var bazooka = Enemy("Bazooka_Enemy", prefabs, Enemy_AI_Human.enemyType.bazookaholder, rocket);
+
+		var missionsObj = Obj("MissionMetas", root);
+		var missions = missionsObj.AddComponent<MissionMetas>();
+		missions.ref_levelMetas = new[] { LevelMeta("Level1", missionsObj), LevelMeta("Level2", missionsObj), LevelMeta("Level3", missionsObj) };
+
+		// The player, its gun and the main camera; it shows when the game starts.
+		var player = Obj("Player", root, 0, 1, 0, false);
+		player.tag = "Player";
+		player.AddComponent<CharacterController>().radius = 1f;
+		var pc = player.AddComponent<Player_Controller>();
+		pc.MainPlayer_animation = Obj("PlayerModel", player);
+		var playerAnim = pc.MainPlayer_animation.AddComponent<Animation>();
+		var gunObj = Obj("Gun", player);
+		pc.gun = gunObj.AddComponent<BasicInputExample>();
+		gunObj.AddComponent<AudioSource>();
+		pc.gun.fire_Sound = Clip("gun_fire");
+		pc.gun.muzzle_Flash = Obj("MuzzleFlash", gunObj, active: false);
+		pc.ref_blood = Obj("Blood", prefabs);
+		pc.blast_effect = Obj("BlastEffect", player, active: false);
+		var playerCamera = Obj("PlayerCamera", player, 0, 1, 0);
+		playerCamera.tag = "MainCamera";
+		playerCamera.AddComponent<Camera>();
+
+		// The HUD.
+		var canvas = Obj("Canvas", root, active: false);
+		var ui = canvas.AddComponent<UIController>();
+		ui.ref_oxygenSoud = canvas.AddComponent<AudioSource>();
+		ui.ChangeModeButton = Obj("ChangeModeButton", canvas);
+		ui.ChangeModeButton.AddComponent<Button>();
+		ui.oxygen_Value = 120;
+		ui.Remaining_Time = Txt("Oxygen", canvas);
+		ui.ref_skip = Obj("SkipButton", canvas);
+		ui.ref_LoadingScreen = Obj("LoadingPanel", canvas, active: false);
+		ui.ref_gameStatusPanel = new[] { Obj("PausePanel", canvas, active: false), Obj("CompletePanel", canvas, active: false), Obj("FailPanel", canvas, active: false) };
+		ui.ref_objs_To_Hide = new GameObject[0];
+		ui.ref_basicUI = new GameObject[0];
+		ui.ref_painObj = Obj("Pain", canvas, active: false);
+		ui.ref_damgaeFader = Obj("DamageFader", canvas, active: false);
+		ui.ref_ammos_Info = Txt("Ammo", canvas);
+		ui.ref_HealthBar = Img("HealthBar", canvas);
+		ui.ref_OxygenBar = Img("OxygenBar", canvas);
+		ui.ref_availble_HealthTEXT = Txt("Medkits", canvas);
+		var crossHair = Obj("Crosshair", canvas, active: false);
+		ui.ref_crossHair = crossHair.AddComponent<Image>();
+
+		// The helicopter opening: the rotor turns, a camera follows the helicopter.
+		var heli = Obj("Helicopter", root, 0, 30, -20);
+		var rotor = Obj("Rotor", heli, 0, 32, -20);
+		rotor.AddComponent<Animation>();
+		var opening = rotor.AddComponent<Start_Animation_for_heli>();
+		opening.filing_enviroment = Obj("HeliEnvironment", root);
+		opening.Hide_heli = heli;
+		var intro = Obj("Intro", root, active: false);
+		opening.Game_play_button = Obj("PlayButton", intro);
+		var heliCamera = Obj("HeliCamera", root, 0, 35, -30, false);
+		heliCamera.AddComponent<Camera>();
+		var follow = heliCamera.AddComponent<Smooth_camra_heli>();
+		Set(follow, "target", heli.transform);
+		Set(follow, "rotationDamping", 2f);
+		Set(follow, "heightDamping", 2f);
+
+		var gc = Obj("GameController", root).AddComponent<GameController>();
+		gc.ref_canvas = canvas;
+		gc.ref_intro = intro;
+		gc.ref_videoObjs = Obj("VideoPanel", root, active: false);
+		gc.mov_player = Obj("PlayerMovement", player);
+		gc.ref_gameText = Txt("Kills", canvas);
+		gc.ref_textPts = Txt("Score", canvas);
+		gc.ref_PlayerAnim = playerAnim;
+		gc.ref_objs = new[] { crossHair, Obj("FireButton", canvas, active: false) };
+		gc.scorePrefab = Obj("ScorePopup", prefabs);
+		gc.player = player;
+		gc.ref_playerController = player;
+		gc.h1 = Obj("Health1", canvas);
+		gc.h2 = Obj("Health2", canvas);
+		gc.h3 = Obj("Health3", canvas);
+		gc.ref_HealthSlider = ui.ref_HealthBar;
+		gc.ref_damgeEffects = Obj("DamageEffects", canvas, active: false);
+		gc.ref_Joystic = Obj("Joystick", canvas, active: false);
+		gc.ref_modes = new[] { missions };
+		gc.ref_sky_city = new Material { name = "sky_city" };
+		gc.Heli_Camra = heliCamera;
+		gc.player_Camera = playerCamera;
+		gc.heli_skip_button = Obj("HeliSkipButton", root, active: false);
+		gc.barell_effect = Obj("BarrelEffect", prefabs);
+		gc.enemiesList = new[] { rifle, bazooka };
+		gc.ref_totalEnemiesMetas = new GameController.EnemyMeta[0];
+
+		var barrel = Obj("Barrel", root, 10, 0.5f, 10);
+		barrel.tag = "Obstacle";
+		barrel.AddComponent<Collider>().radius = 1f;
+		barrel.AddComponent<MeshRenderer>();
+		var explosion = barrel.AddComponent<barelExplosion>();
+		explosion.enabled = false;
+		explosion.damage_radius = 8;
+		explosion.ref_explos = Clip("explosion");
+
+		// The healing loader, shown by its button.
+		var hand = Obj("HelpingHand", root).AddComponent<UI_helpingHand1>();
+		var healing = Obj("HealingPanel", hand.gameObject, active: false);
+		hand.helpingHand = Img("Hand", hand.gameObject);
+		hand.helping_Loader = Img("HealingLoader", healing);
+		hand.helping_Loader.fillAmount = 0;
+		hand.ref_healing = Txt("Healing", healing);
+		hand.loading_value = 0.01f;
+
+		var tutorialObj = Obj("Tutorial", root, active: tutorial);
+		var tut = tutorialObj.AddComponent<Tutorial_Game>();
+		tut.ref_screen = Obj("Fader", tutorialObj).AddComponent<ScreenFader>();
+		tut.ref_screen.ref_fadeImage = tut.ref_screen.gameObject.AddComponent<Image>();
+		tut.rf_skip_btn = Obj("TutorialSkip", tutorialObj);
+		tut.rf_skip_Text = Txt("TutorialSkipText", tut.rf_skip_btn);
+		tut.ref_tutorials = new[] { Obj("Tutorial1Panel", tutorialObj), Obj("Tutorial2Panel", tutorialObj, active: false) };
+		tut.ref_audioS = tutorialObj.AddComponent<AudioSource>();
+		tut.ref_clip = Clip("typing");
+		tut.txt = Txt("TutorialText", tutorialObj);
+
+		var waveObj = Obj("SceneController", root, active: waves);
+		var wave = waveObj.AddComponent<Scene_Controller>();
+		wave.ref_enemies_List = new[] { rifle, bazooka };
+		wave.ref_modes = new[] { missions };
+		root.SetActive(true);
+	}
+}
