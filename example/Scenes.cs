@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -5,8 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The game's scenes, built in code as the scene files would hold them and registered with the
 /// engine stand-in, so that the scripts' own loads work. Art is left blank: clips, sprites and
-/// materials are empty placeholders. Each scene is built under an inactive root whose fields are
-/// set before it is activated, as Unity wakes a loaded scene.
+/// materials are empty placeholders. Each scene's roots are built inactive, their fields set, and
+/// then activated, as Unity wakes a loaded scene.
 /// </summary>
 public static class Scenes
 {
@@ -20,19 +21,30 @@ public static class Scenes
 		Engine.Register("Splash", Splash);
 		Engine.Register("Main_MenuS", Menu);
 		Engine.Register("Menu", Menu);
-		Engine.Register("Loading", () => Obj("Loading", null).AddComponent<Loading>());
+		Engine.Register("Loading", () => { Obj("Loading", null).AddComponent<Loading>(); Activate(); });
 		Engine.Register("Level", () => Level(false, false));
 		Engine.Register("Tutorial", () => Level(true, false));
 		Engine.Register("Waves", () => Level(false, true));
 	}
 
+	static readonly List<(GameObject obj, bool active)> roots = new List<(GameObject, bool)>();
+
+	/// <summary>An object; one without a parent is a scene root, kept inactive until Activate.</summary>
 	static GameObject Obj(string name, GameObject parent, float x = 0, float y = 0, float z = 0, bool active = true)
 	{
 		var g = new GameObject(name);
-		g.SetActive(active);
+		g.SetActive(active && parent != null);
 		if (parent != null) g.transform.parent = parent.transform;
+		else roots.Add((g, active));
 		g.transform.position = new Vector3(x, y, z);
 		return g;
+	}
+
+	/// <summary>Wakes the scene's roots in the order they were made, as a scene load does.</summary>
+	static void Activate()
+	{
+		foreach (var root in roots.ToList()) root.obj.SetActive(root.active);
+		roots.Clear();
 	}
 
 	static Text Txt(string name, GameObject parent, bool active = true) => Obj(name, parent, active: active).AddComponent<Text>();
@@ -45,7 +57,7 @@ public static class Scenes
 	/// <summary>The objects that scripts look up by name: the sound controller and the ad script.</summary>
 	static void Shared()
 	{
-		var sound = Obj("SoundController", null, active: false);
+		var sound = Obj("SoundController", null);
 		var s = sound.AddComponent<SoundController>();
 		s.ref_AudioSourceBG = sound.AddComponent<AudioSource>();
 		s.ref_AudioSourceFX = sound.AddComponent<AudioSource>();
@@ -56,23 +68,22 @@ public static class Scenes
 		s.ref_deathVoice = Clip("death_voice");
 		s.ref_whistle = Clip("whistle");
 		s.ref_gameComplete = Clip("game_complete");
-		sound.SetActive(true);
 		Obj("Admob", null).AddComponent<GoogleMobileAdsDemoScript>();
 	}
 
 	public static void Splash()
 	{
-		var root = Obj("Splash", null, active: false);
+		var root = Obj("Splash", null);
 		var splash = root.AddComponent<Splash_settings1>();
 		splash.ref_source = root.AddComponent<AudioSource>();
 		splash.ref_audio = Clip("splash");
-		splash.ref_inmg = Img("Logo", root);
-		root.SetActive(true);
+		splash.ref_inmg = Img("Logo", null);
+		Activate();
 	}
 
-	static Store_Inventroy Inventory(GameObject root)
+	static Store_Inventroy Inventory()
 	{
-		var inventory = Obj("StoreSettings", root).AddComponent<Store_Inventroy>();
+		var inventory = Obj("StoreSettings", null).AddComponent<Store_Inventroy>();
 		inventory.ref_Inventory_Types = new[] { Items(Medkits, 50), Items(Weapons, 500) };
 		return inventory;
 	}
@@ -85,10 +96,9 @@ public static class Scenes
 	public static void Menu()
 	{
 		Shared();
-		var root = Obj("Menu", null, active: false);
-		Obj("MainMenu", root).AddComponent<MainMenuUI>();
-		var inventory = Inventory(root);
-		var store = Obj("StorePanel", root);
+		Obj("MainMenu", null).AddComponent<MainMenuUI>();
+		var inventory = Inventory();
+		var store = Obj("StorePanel", null);
 		var handler = store.AddComponent<Store_Selection_Handler>();
 		store.AddComponent<Store_ScreenUI>();
 		handler.Object_name = Txt("ItemName", store);
@@ -108,7 +118,7 @@ public static class Scenes
 		handler.ref_buy_Popup = Obj("BuyPanel", store);
 		handler.ref_fail_buy_Popup = Obj("BuyFailPanel", store);
 		handler.ref_comp_buy_Popup = Obj("BuyCompletePanel", store);
-		root.SetActive(true);
+		Activate();
 	}
 
 	static GameObject Enemy(string name, GameObject prefabs, Enemy_AI_Human.enemyType type, GameObject rocket)
@@ -165,19 +175,18 @@ public static class Scenes
 	public static void Level(bool tutorial, bool waves)
 	{
 		Shared();
-		var root = Obj("Level", null, active: false);
-		var prefabs = Obj("Prefabs", root, active: false);
-		Inventory(root);
+		var prefabs = Obj("Prefabs", null, active: false);
+		Inventory();
 		var rocket = Obj("Rocket", prefabs);
 		var rifle = Enemy("Rifle_Enemy", prefabs, Enemy_AI_Human.enemyType.ak47holder, rocket);
 		var bazooka = Enemy("Bazooka_Enemy", prefabs, Enemy_AI_Human.enemyType.bazookaholder, rocket);
 
-		var missionsObj = Obj("MissionMetas", root);
+		var missionsObj = Obj("MissionMetas", null);
 		var missions = missionsObj.AddComponent<MissionMetas>();
 		missions.ref_levelMetas = new[] { LevelMeta("Level1", missionsObj), LevelMeta("Level2", missionsObj), LevelMeta("Level3", missionsObj) };
 
 		// The player, its gun and the main camera; it shows when the game starts.
-		var player = Obj("Player", root, 0, 1, 0, false);
+		var player = Obj("Player", null, 0, 1, 0, false);
 		player.tag = "Player";
 		player.AddComponent<CharacterController>().radius = 1f;
 		var pc = player.AddComponent<Player_Controller>();
@@ -195,7 +204,7 @@ public static class Scenes
 		playerCamera.AddComponent<Camera>();
 
 		// The HUD.
-		var canvas = Obj("Canvas", root, active: false);
+		var canvas = Obj("Canvas", null, active: false);
 		var ui = canvas.AddComponent<UIController>();
 		ui.ref_oxygenSoud = canvas.AddComponent<AudioSource>();
 		ui.ChangeModeButton = Obj("ChangeModeButton", canvas);
@@ -217,25 +226,25 @@ public static class Scenes
 		ui.ref_crossHair = crossHair.AddComponent<Image>();
 
 		// The helicopter opening: the rotor turns, a camera follows the helicopter.
-		var heli = Obj("Helicopter", root, 0, 30, -20);
+		var heli = Obj("Helicopter", null, 0, 30, -20);
 		var rotor = Obj("Rotor", heli, 0, 32, -20);
 		rotor.AddComponent<Animation>();
 		var opening = rotor.AddComponent<Start_Animation_for_heli>();
-		opening.filing_enviroment = Obj("HeliEnvironment", root);
+		opening.filing_enviroment = Obj("HeliEnvironment", null);
 		opening.Hide_heli = heli;
-		var intro = Obj("Intro", root, active: false);
+		var intro = Obj("Intro", null, active: false);
 		opening.Game_play_button = Obj("PlayButton", intro);
-		var heliCamera = Obj("HeliCamera", root, 0, 35, -30, false);
+		var heliCamera = Obj("HeliCamera", null, 0, 35, -30, false);
 		heliCamera.AddComponent<Camera>();
 		var follow = heliCamera.AddComponent<Smooth_camra_heli>();
 		Set(follow, "target", heli.transform);
 		Set(follow, "rotationDamping", 2f);
 		Set(follow, "heightDamping", 2f);
 
-		var gc = Obj("GameController", root).AddComponent<GameController>();
+		var gc = Obj("GameController", null).AddComponent<GameController>();
 		gc.ref_canvas = canvas;
 		gc.ref_intro = intro;
-		gc.ref_videoObjs = Obj("VideoPanel", root, active: false);
+		gc.ref_videoObjs = Obj("VideoPanel", null, active: false);
 		gc.mov_player = Obj("PlayerMovement", player);
 		gc.ref_gameText = Txt("Kills", canvas);
 		gc.ref_textPts = Txt("Score", canvas);
@@ -254,12 +263,12 @@ public static class Scenes
 		gc.ref_sky_city = new Material { name = "sky_city" };
 		gc.Heli_Camra = heliCamera;
 		gc.player_Camera = playerCamera;
-		gc.heli_skip_button = Obj("HeliSkipButton", root, active: false);
+		gc.heli_skip_button = Obj("HeliSkipButton", null, active: false);
 		gc.barell_effect = Obj("BarrelEffect", prefabs);
 		gc.enemiesList = new[] { rifle, bazooka };
 		gc.ref_totalEnemiesMetas = new GameController.EnemyMeta[0];
 
-		var barrel = Obj("Barrel", root, 10, 0.5f, 10);
+		var barrel = Obj("Barrel", null, 10, 0.5f, 10);
 		barrel.tag = "Obstacle";
 		barrel.AddComponent<Collider>().radius = 1f;
 		barrel.AddComponent<MeshRenderer>();
@@ -269,7 +278,7 @@ public static class Scenes
 		explosion.ref_explos = Clip("explosion");
 
 		// The healing loader, shown by its button.
-		var hand = Obj("HelpingHand", root).AddComponent<UI_helpingHand1>();
+		var hand = Obj("HelpingHand", null).AddComponent<UI_helpingHand1>();
 		var healing = Obj("HealingPanel", hand.gameObject, active: false);
 		hand.helpingHand = Img("Hand", hand.gameObject);
 		hand.helping_Loader = Img("HealingLoader", healing);
@@ -277,7 +286,7 @@ public static class Scenes
 		hand.ref_healing = Txt("Healing", healing);
 		hand.loading_value = 0.01f;
 
-		var tutorialObj = Obj("Tutorial", root, active: tutorial);
+		var tutorialObj = Obj("Tutorial", null, active: tutorial);
 		var tut = tutorialObj.AddComponent<Tutorial_Game>();
 		tut.ref_screen = Obj("Fader", tutorialObj).AddComponent<ScreenFader>();
 		tut.ref_screen.ref_fadeImage = tut.ref_screen.gameObject.AddComponent<Image>();
@@ -288,10 +297,10 @@ public static class Scenes
 		tut.ref_clip = Clip("typing");
 		tut.txt = Txt("TutorialText", tutorialObj);
 
-		var waveObj = Obj("SceneController", root, active: waves);
+		var waveObj = Obj("SceneController", null, active: waves);
 		var wave = waveObj.AddComponent<Scene_Controller>();
 		wave.ref_enemies_List = new[] { rifle, bazooka };
 		wave.ref_modes = new[] { missions };
-		root.SetActive(true);
+		Activate();
 	}
 }

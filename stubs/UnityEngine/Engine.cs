@@ -46,6 +46,7 @@ namespace UnityEngine
 		/// <summary>Drops every object, timer, pref and key, and sets time back to 0.</summary>
 		public static void Reset()
 		{
+			foreach (var g in objects) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
 			objects.Clear(); invokes.Clear(); routines.Clear(); pendingDestroys.Clear(); keysDown.Clear(); keysNext.Clear(); loads.Clear();
 			now = 0; frame = 0; Time.timeScale = 1; Time.deltaTime = 0; nextScene = null; Scene = null;
 			PlayerPrefs.DeleteAll(); Random.InitState(1); RenderSettings.skybox = null;
