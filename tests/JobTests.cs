@@ -187,6 +187,11 @@ public class JobTests : Play
 		Engine.Run(1f);
 		Assert.True(gc.ref_HealthSlider.fillAmount < 1f);
 		Assert.Contains(Engine.Objects, o => o.name == "Rocket" && o.transform.parent == null);
+		var rifle = ais.First(ai => ai.ref_enemy_type == Enemy_AI_Human.enemyType.ak47holder);
+		Engine.Run(3f);
+		Assert.Contains(rifle.ref_enemyStatus, new[] { Enemy_AI_Human.enemyStatus.fake_chasing, Enemy_AI_Human.enemyStatus.fake_attacking });
+		for (int i = 0; i < 200 && rifle.GetComponent<Animation>().playing != "Reload_standing"; i++) Engine.Frame(0.05f);
+		Assert.Equal("Reload_standing", rifle.GetComponent<Animation>().playing);
 	}
 
 	[Fact]

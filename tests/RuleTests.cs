@@ -191,6 +191,7 @@ public class RuleTests : Play
 		ai.ApplyDamage(50);
 		Assert.Equal(Enemy_AI_Human.enemyStatus.death, ai.ref_enemyStatus);
 		Assert.Equal("Untagged", enemy.tag);
+		Assert.Equal("Daying_on_belt", enemy.GetComponent<Animation>().playing);
 		Assert.Equal(1, gc.enemy_counter);
 		Camera.main.transform.LookAt(enemy.transform.position + new Vector3(0, Scenes.BodyHeight, 0));
 		Fire();
