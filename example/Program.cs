@@ -17,7 +17,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Scenes.Register();
-		Engine.Load(args.Length > 0 ? args[0] : "Splash");
+		Load(args.Length > 0 ? args[0] : "Splash");
 		Console.WriteLine(Status());
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -32,7 +32,7 @@ public static class Program
 					case "key": Engine.Press(Enum.Parse<KeyCode>(words[1])); Engine.Frame(0.05f); break;
 					case "click": Click(words[1], words[2], words.Length > 3 ? words[3] : null); break;
 					case "aim": Aim(); break;
-					case "load": Engine.Load(words[1]); break;
+					case "load": Load(words[1]); break;
 					default: Console.WriteLine("unknown command: " + words[0]); continue;
 				}
 			}
@@ -43,6 +43,13 @@ public static class Program
 			}
 			Console.WriteLine(Status());
 		}
+	}
+
+	/// <summary>Loads a scene and runs its first frame, before which no input reaches it.</summary>
+	static void Load(string scene)
+	{
+		Engine.Load(scene);
+		Engine.Frame(0.05f);
 	}
 
 	/// <summary>Calls METHOD on a component of the active object OBJECT, as a button's OnClick does.</summary>
