@@ -46,7 +46,7 @@ public static class Program
 	}
 
 	/// <summary>Loads a scene and runs its first frame, before which no input reaches it.</summary>
-	static void Load(string scene)
+	public static void Load(string scene)
 	{
 		Engine.Load(scene);
 		Engine.Frame(0.05f);

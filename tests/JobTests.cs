@@ -29,8 +29,7 @@ public class JobTests : Play
 	[Fact]
 	public void Store_cycles_weapons_and_shows_owned_or_locked()
 	{
-		Engine.Load("Menu");
-		Engine.Frame(0.05f);
+		Program.Load("Menu");
 		var store = Get<Store_Selection_Handler>("StorePanel");
 		Assert.True(store.isweaponactive);
 		PlayerPrefs.SetInt("Shotgun", 1);
@@ -54,8 +53,7 @@ public class JobTests : Play
 	[Fact]
 	public void Store_buying_grants_nothing_unpaid_and_the_weapon_when_paid()
 	{
-		Engine.Load("Menu");
-		Engine.Frame(0.05f);
+		Program.Load("Menu");
 		var store = Get<Store_Selection_Handler>("StorePanel");
 		store.Selection_Buttons("Next");
 		store.Buy_Click();
@@ -74,8 +72,7 @@ public class JobTests : Play
 		Shared.selected_Level = 2;
 		PlayerPrefs.SetInt("health", 2);
 		PlayerPrefs.SetInt("Madikit", 2);
-		Engine.Load("Level");
-		Engine.Frame(0.05f);
+		Program.Load("Level");
 		Assert.Equal(new[] { false, true, false }, new[] { "Level1", "Level2", "Level3" }.Select(n => Obj(n).activeSelf));
 		Assert.Equal(" : 0 / 3", Get<Text>("Kills").text);
 		Assert.Equal(new[] { false, true, false }, new[] { "Health1", "Health2", "Health3" }.Select(n => Obj(n).activeSelf));
@@ -88,8 +85,7 @@ public class JobTests : Play
 	[Fact]
 	public void Helicopter_opening_reveals_the_level_after_17_seconds_behind_a_following_camera()
 	{
-		Engine.Load("Level");
-		Engine.Frame(0.05f);
+		Program.Load("Level");
 		Assert.True(Obj("HeliCamera").activeSelf);
 		Assert.False(Obj("PlayerCamera").activeSelf);
 		Assert.True(Obj("HeliSkipButton").activeSelf);
@@ -114,8 +110,7 @@ public class JobTests : Play
 	[Fact]
 	public void Level_start_shows_the_HUD_places_the_player_and_spawns_the_enemies()
 	{
-		Engine.Load("Level");
-		Engine.Frame(0.05f);
+		Program.Load("Level");
 		Get<GameController>("GameController").Start_Video();
 		Engine.Run(11.9f);
 		Assert.True(Obj("VideoPanel").activeSelf);
@@ -274,8 +269,7 @@ public class JobTests : Play
 	[Fact]
 	public void Healing_loader_fills_then_hides_and_resets()
 	{
-		Engine.Load("Level");
-		Engine.Frame(0.05f);
+		Program.Load("Level");
 		Shared.ref_UIHelpingHand1.show_helpingLoader();
 		Engine.Frame(0.05f);
 		Assert.Equal("Healing 1 %", Get<Text>("Healing").text);
@@ -287,8 +281,7 @@ public class JobTests : Play
 	[Fact]
 	public void Wave_mode_spawns_wave_after_wave_and_completes_three_seconds_after_the_last()
 	{
-		Engine.Load("Waves");
-		Engine.Frame(0.05f);
+		Program.Load("Waves");
 		Get<Start_Animation_for_heli>("Rotor").objects_active();
 		Engine.Frame(0.05f);
 		var waves = Get<Scene_Controller>("SceneController");

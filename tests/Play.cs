@@ -27,8 +27,7 @@ public abstract class Play
 	/// <summary>Loads a level, skips the opening and starts the game, as the buttons do.</summary>
 	protected static GameController StartLevel(string scene = "Level")
 	{
-		Engine.Load(scene);
-		Engine.Frame(0.05f);
+		Program.Load(scene);
 		Get<Start_Animation_for_heli>("Rotor").objects_active();
 		var gc = Get<GameController>("GameController");
 		gc.Start_Video();

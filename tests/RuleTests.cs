@@ -9,8 +9,7 @@ public class RuleTests : Play
 	[Fact]
 	public void Player_damage_depends_on_source_and_level_and_stops_after_death()
 	{
-		Engine.Load("Level");
-		Engine.Frame(0.05f);
+		Program.Load("Level");
 		var gc = Get<GameController>("GameController");
 		float Hit(int level, string source)
 		{
@@ -33,8 +32,7 @@ public class RuleTests : Play
 	[Fact]
 	public void Store_previous_wraps_weapons_past_the_first_offered_and_medkits_past_zero()
 	{
-		Engine.Load("Menu");
-		Engine.Frame(0.05f);
+		Program.Load("Menu");
 		var store = Get<Store_Selection_Handler>("StorePanel");
 		store.Selection_Buttons("Previous");
 		Assert.Equal("Sniper", Get<Text>("ItemName").text);
@@ -47,8 +45,7 @@ public class RuleTests : Play
 	[Fact]
 	public void Store_paid_medkit_adds_one_to_those_held()
 	{
-		Engine.Load("Menu");
-		Engine.Frame(0.05f);
+		Program.Load("Menu");
 		var store = Get<Store_Selection_Handler>("StorePanel");
 		store.Clicks_Handler("Medikit");
 		Billing.InAppBilling.paid = true;
@@ -217,8 +214,7 @@ public class RuleTests : Play
 	[Fact]
 	public void Skipping_the_opening_reveals_the_level_at_once()
 	{
-		Engine.Load("Level");
-		Engine.Frame(0.05f);
+		Program.Load("Level");
 		Get<Start_Animation_for_heli>("Rotor").objects_active();
 		Assert.True(Obj("PlayerCamera").activeSelf && Obj("Canvas").activeSelf && Obj("PlayButton").activeInHierarchy);
 		Assert.False(Obj("Helicopter").activeSelf || Obj("HeliEnvironment").activeSelf);

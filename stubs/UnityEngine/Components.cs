@@ -120,10 +120,9 @@ namespace UnityEngine
 		public AudioClip clip;
 		/// <summary>The last clip this source played.</summary>
 		public AudioClip played;
-		public bool isPlaying { get; private set; }
-		public void PlayOneShot(AudioClip one) { played = one; isPlaying = true; }
-		public void Play() { played = clip; isPlaying = true; }
-		public void Stop() => isPlaying = false;
+		public void PlayOneShot(AudioClip one) => played = one;
+		public void Play() => played = clip;
+		public void Stop() { }
 	}
 
 	public class MeshRenderer : Behaviour { }

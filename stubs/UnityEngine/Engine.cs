@@ -77,8 +77,7 @@ namespace UnityEngine
 			foreach (var d in pendingDestroys.Where(d => d.due <= now + 1e-6).ToList())
 			{
 				pendingDestroys.Remove(d);
-				if (d.obj is GameObject g) Kill(g);
-				else if (d.obj is Component c && c) { c.destroyed = true; c.gameObject.components.Remove(c); }
+				if (d.obj) Kill((GameObject)d.obj);
 			}
 			LoadPending();
 		}
@@ -188,7 +187,7 @@ namespace UnityEngine
 		internal static GameObject Copy(GameObject original, Vector3? position = null, Quaternion? rotation = null)
 		{
 			var map = new Dictionary<Object, Object>();
-			var copy = Clone(original, map);
+			var copy = Clone(original, null, map);
 			copy.transform.position = position ?? original.transform.position;
 			copy.transform.rotation = rotation ?? original.transform.rotation;
 			foreach (var c in map.Values.OfType<Component>())
@@ -208,11 +207,12 @@ namespace UnityEngine
 			return copy;
 		}
 
-		static GameObject Clone(GameObject original, Dictionary<Object, Object> map)
+		static GameObject Clone(GameObject original, Transform parent, Dictionary<Object, Object> map)
 		{
 			var g = new GameObject(original.name) { tag = original.tag, active = original.active };
 			map[original] = g;
 			map[original.transform] = g.transform;
+			g.transform.parent = parent;
 			g.transform.localPosition = original.transform.localPosition;
 			g.transform.localRotation = original.transform.localRotation;
 			foreach (var c in original.components.Where(c => !(c is Transform)))
@@ -223,13 +223,7 @@ namespace UnityEngine
 				g.components.Add(copy);
 				map[c] = copy;
 			}
-			foreach (var child in original.transform.children.ToList())
-			{
-				var t = Clone(child.gameObject, map).transform;
-				t.parent = g.transform;
-				t.localPosition = child.localPosition;
-				t.localRotation = child.localRotation;
-			}
+			foreach (var child in original.transform.children.ToList()) Clone(child.gameObject, g.transform, map);
 			return g;
 		}
 	}
@@ -241,7 +235,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, F, Escape, Space }
+	public enum KeyCode { F, Escape }
 
 	public static class Input
 	{

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -20,23 +19,16 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Object other && this == other;
 		public override int GetHashCode() => base.GetHashCode();
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			var copy = Engine.Copy((GameObject)(Object)original);
-			return (T)(Object)copy;
-		}
+		public static T Instantiate<T>(T original) where T : Object => (T)(Object)Engine.Copy((GameObject)(Object)original);
 
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			var copy = Engine.Copy((GameObject)(Object)original, position, rotation);
-			return (T)(Object)copy;
-		}
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
+			(T)(Object)Engine.Copy((GameObject)(Object)original, position, rotation);
 
 		public static void Destroy(Object obj, float t = 0f) { if (obj) Engine.pendingDestroys.Add((obj, Engine.now + t)); }
 
 		internal Object Copy() => (Object)MemberwiseClone();
 
-		public static void DontDestroyOnLoad(Object obj) => (obj as GameObject ?? ((Component)obj).gameObject).kept = true;
+		public static void DontDestroyOnLoad(Object obj) => ((GameObject)obj).kept = true;
 	}
 
 	public sealed class GameObject : Object
@@ -171,7 +163,7 @@ namespace UnityEngine
 			set => localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value;
 		}
 
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value.x, value.y, value.z); }
+		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Vector3 forward => rotation * Vector3.forward;
 
 		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler.x, euler.y, euler.z);
