@@ -156,19 +156,28 @@ public static class Scenes
 		return g;
 	}
 
-	static LevelMeta LevelMeta(string name, GameObject missions)
+	/// <summary>A level; one without points has no enemy start points.</summary>
+	static LevelMeta LevelMeta(string name, GameObject missions, bool points)
 	{
 		var g = Obj(name, missions);
 		var meta = g.AddComponent<LevelMeta>();
 		meta.ref_PlayerPOS = Obj("PlayerPOS", g).transform;
 		meta.ref_desire_Level = new LevelMeta.Level_Details
 		{
-			ref_StartingPOS = new[] { Obj("Start1", g, 0, 0, 20).transform, Obj("Start2", g, 6, 0, 20).transform },
-			ref_Bazooka_StartingPOS = new[] { Obj("BazookaStart1", g, -6, 0, 20).transform },
+			ref_StartingPOS = points ? new[] { Obj("Start1", g, 0, 0, 20).transform, Obj("Start2", g, 6, 0, 20).transform } : new Transform[0],
+			ref_Bazooka_StartingPOS = points ? new[] { Obj("BazookaStart1", g, -6, 0, 20).transform } : new Transform[0],
 		};
 		meta.DoorsToOpen = new GameObject[0];
 		meta.total_waves = new[] { 2, 1 };
 		return meta;
+	}
+
+	static MissionMetas Missions(string name, string level, bool points)
+	{
+		var obj = Obj(name, null);
+		var missions = obj.AddComponent<MissionMetas>();
+		missions.ref_levelMetas = new[] { LevelMeta(level + "1", obj, points), LevelMeta(level + "2", obj, points), LevelMeta(level + "3", obj, points) };
+		return missions;
 	}
 
 	/// <summary>A level; with tutorial its tutorial runs, with waves a Scene_Controller runs the wave mode.</summary>
@@ -181,9 +190,8 @@ public static class Scenes
 		var rifle = Enemy("Rifle_Enemy", prefabs, Enemy_AI_Human.enemyType.ak47holder, rocket);
 		var bazooka = Enemy("Bazooka_Enemy", prefabs, Enemy_AI_Human.enemyType.bazookaholder, rocket);
 
-		var missionsObj = Obj("MissionMetas", null);
-		var missions = missionsObj.AddComponent<MissionMetas>();
-		missions.ref_levelMetas = new[] { LevelMeta("Level1", missionsObj), LevelMeta("Level2", missionsObj), LevelMeta("Level3", missionsObj) };
+		// In wave mode the waves are the only enemies: the GameController's levels have no start points.
+		var missions = Missions("MissionMetas", "Level", !waves);
 
 		// The player, its gun and the main camera; it shows when the game starts.
 		var player = Obj("Player", null, 0, 1, 0, false);
@@ -300,7 +308,7 @@ public static class Scenes
 		var waveObj = Obj("SceneController", null, active: waves);
 		var wave = waveObj.AddComponent<Scene_Controller>();
 		wave.ref_enemies_List = new[] { rifle, bazooka };
-		wave.ref_modes = new[] { missions };
+		wave.ref_modes = new[] { waves ? Missions("WaveMetas", "Wave", true) : missions };
 		Activate();
 	}
 }

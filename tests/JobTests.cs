@@ -18,12 +18,17 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Loading_loads_the_scene_named_in_prefs()
+	public void Restart_goes_through_loading_back_to_the_level_at_normal_speed()
 	{
-		PlayerPrefs.SetString("LevelToLoadNow", "Menu");
-		Engine.Load("Loading");
+		var gc = StartLevel();
+		gc.pauseMethod();
+		gc.restartMethod();
+		Assert.Equal("button", FxPlayed);
+		Engine.Frame(0.05f);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("Loading", Application.loadedLevelName);
 		Engine.Run(0.1f);
-		Assert.Equal("Menu", Application.loadedLevelName);
+		Assert.Equal("Level", Application.loadedLevelName);
 	}
 
 	[Fact]
@@ -281,20 +286,19 @@ public class JobTests : Play
 	[Fact]
 	public void Wave_mode_spawns_wave_after_wave_and_completes_three_seconds_after_the_last()
 	{
-		Program.Load("Waves");
-		Get<Start_Animation_for_heli>("Rotor").objects_active();
-		Engine.Frame(0.05f);
-		var waves = Get<Scene_Controller>("SceneController");
-		waves.start_Game();
+		StartLevel("Waves");
+		Assert.Empty(Enemies);
+		Get<Scene_Controller>("SceneController").start_Game();
 		Engine.Run(1.05f);
 		Assert.Single(Enemies);
 		Engine.Run(1f);
 		Assert.Equal(2, Enemies.Length);
-		waves.enemie_Died();
-		waves.enemie_Died();
-		Engine.Run(1.05f);
-		Assert.Equal(3, Enemies.Length);
-		waves.enemie_Died();
+		foreach (var enemy in Enemies) enemy.GetComponent<Enemy_AI_Human>().ApplyDamage(100);
+		Engine.Run(0.9f);
+		Assert.Empty(Enemies);
+		Engine.Run(0.15f);
+		Assert.Single(Enemies);
+		Enemies[0].GetComponent<Enemy_AI_Human>().ApplyDamage(100);
 		Engine.Run(2.9f);
 		Assert.Equal(UIController.GameStatus.None, Get<UIController>("Canvas").ref_gameStatus);
 		Engine.Run(0.2f);

@@ -144,18 +144,6 @@ public class RuleTests : Play
 	}
 
 	[Fact]
-	public void Restart_method_loads_the_loading_scene_at_normal_speed()
-	{
-		var gc = StartLevel();
-		gc.pauseMethod();
-		gc.restartMethod();
-		Assert.Equal("button", FxPlayed);
-		Engine.Frame(0.05f);
-		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal("Loading", Application.loadedLevelName);
-	}
-
-	[Fact]
 	public void HUD_buttons_lock_weapon_change_toggle_zoom_and_pulse_jump()
 	{
 		StartLevel();

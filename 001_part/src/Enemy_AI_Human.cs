@@ -673,6 +673,8 @@ public class Enemy_AI_Human : MonoBehaviour
         // The score flag is set before UpdateGame so that call can read it.
         GameController.addScore = true;
         Singleton<Game_Controller>.Instance.ref_gameController.UpdateGame();
+        if (Singleton<Game_Controller>.Instance.ref_sceneController != null)
+            Singleton<Game_Controller>.Instance.ref_sceneController.enemie_Died();
     }
 
     private Vector3 get_validPOS(Vector3 ref_origin, float range)

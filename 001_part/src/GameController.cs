@@ -474,6 +474,7 @@ public class GameController : MonoBehaviour
 		// timeScale is global and outlives the scene, so it must be restored to 1 before loading.
 		// Otherwise the next scene starts frozen.
 		Time.timeScale = 1;
+		PlayerPrefs.SetString("LevelToLoadNow", Application.loadedLevelName);
 		UnityEngine.Application.LoadLevel("Loading");
 
 	}

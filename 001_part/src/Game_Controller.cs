@@ -12,6 +12,7 @@ public class Game_Controller
 	public Store_Inventroy ref_Store_Inventory;
 	public MainMenuUI ref_MainMenuUI;
 	public UI_helpingHand1 ref_UIHelpingHand1;
+	public Scene_Controller ref_sceneController;
 
 	public int active_weapon_no;
 

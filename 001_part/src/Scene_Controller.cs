@@ -67,7 +67,7 @@ public class Scene_Controller : MonoBehaviour {
 
 	void Awake ()
 	{
-
+		Singleton<Game_Controller>.Instance.ref_sceneController = this;
 	}
 
 	// Use this for initialization
