@@ -47,12 +47,19 @@ public class JobTests : Play
 		Assert.Equal("Sniper", Get<Image>("ItemImage").sprite.name);
 		Assert.True(Obj("BuyButton").activeSelf);
 		Assert.Equal("2000", Get<Text>("Price").text);
+		store.Clicks_Handler("Medikit");
+		store.Selection_Buttons("Next");
+		Assert.Equal("Medkit", Get<Text>("ItemName").text);
+		Assert.Equal("100", Get<Text>("Price").text);
+		// Each tab opens again on its first item, and cycling goes on from there.
+		store.Clicks_Handler("Weapon");
+		store.Selection_Buttons("Previous");
+		Assert.Equal("Sniper", Get<Text>("ItemName").text);
 		store.Selection_Buttons("Next");
 		Assert.Equal("Rifle", Get<Text>("ItemName").text);
 		store.Clicks_Handler("Medikit");
 		store.Selection_Buttons("Next");
 		Assert.Equal("Medkit", Get<Text>("ItemName").text);
-		Assert.Equal("100", Get<Text>("Price").text);
 	}
 
 	[Fact]
@@ -84,6 +91,8 @@ public class JobTests : Play
 		Assert.True(Obj("Intro").activeSelf);
 		Assert.False(Obj("Helicopter").activeSelf);
 		Assert.False(Obj("HeliSkipButton").activeSelf);
+		Assert.Equal(30, GameController.heathMultiplier);
+		Program.Load("Level");
 		Assert.Equal(30, GameController.heathMultiplier);
 	}
 
@@ -221,7 +230,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void HUD_pause_stops_time_and_resume_goes_on_once_the_button_resets_time()
+	public void HUD_pause_stops_time_and_resume_starts_it_again()
 	{
 		StartLevel();
 		var ui = Get<UIController>("Canvas");
@@ -230,10 +239,8 @@ public class JobTests : Play
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Obj("PausePanel").activeSelf);
 		ui.ButtonClicked("Resume");
-		Engine.Run(1f);
-		Assert.True(Obj("PausePanel").activeSelf);
-		ui.ResetTime();
 		Engine.Run(0.15f);
+		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Obj("PausePanel").activeSelf);
 	}
 

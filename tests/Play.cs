@@ -15,7 +15,6 @@ public abstract class Play
 		Shared.selected_Mission = 1;
 		Shared.selected_Level = 1;
 		Billing.InAppBilling.paid = false;
-		GameController.heathMultiplier = 20;
 	}
 
 	protected static Game_Controller Shared => Singleton<Game_Controller>.Instance;

@@ -171,8 +171,12 @@ public class RuleTests : Play
 		var gc = StartLevel();
 		var enemy = Enemies.First(e => e.name == "Rifle_Enemy");
 		var ai = enemy.GetComponent<Enemy_AI_Human>();
+		// Off the ground no point around the player is on the mesh: the chase starts all the same.
+		Obj("Player").transform.position = new Vector3(0, 10, 0);
 		Engine.Objects.First(o => o.name == "Body" && o.transform.root == enemy.transform).GetComponent<Enemy_Body>().Damage_Enemey(50);
 		Assert.Equal(Enemy_AI_Human.enemyMode.aggressive, ai.ref_enemyMode);
+		Engine.Frame(0.05f);
+		Assert.Equal(Enemy_AI_Human.enemyStatus.chasing, ai.ref_enemyStatus);
 		ai.ApplyDamage(50);
 		Assert.Equal(Enemy_AI_Human.enemyStatus.death, ai.ref_enemyStatus);
 		Assert.Equal("Untagged", enemy.tag);
@@ -180,6 +184,7 @@ public class RuleTests : Play
 		Assert.Equal(1, gc.enemy_counter);
 		Camera.main.transform.LookAt(enemy.transform.position + new Vector3(0, Scenes.BodyHeight, 0));
 		Fire();
+		ai.ApplyDamage(50);
 		Assert.Equal(1, gc.enemy_counter);
 		Engine.Run(5f);
 		Assert.True(enemy == null);

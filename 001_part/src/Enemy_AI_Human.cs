@@ -132,9 +132,9 @@ public class Enemy_AI_Human : MonoBehaviour
             return;
         }
 
-        // Skipped once health has dropped below zero, so a killing hit does not also play the
-        // alert cry.
-        if (health >= 0)
+        // Skipped once health has dropped to zero or below, so a killing hit does not also play
+        // the alert cry.
+        if (health > 0)
             GetComponent<AudioSource>().PlayOneShot(ref_alertAudio[(UnityEngine.Random.Range(0, 2))]);
 
         this.ref_enemyMode = enemyMode.aggressive;
@@ -309,6 +309,11 @@ public class Enemy_AI_Human : MonoBehaviour
 
     private void Fire_RPG()
     {
+        // The launch comes 0.2 s after show_Muzzle and may fall after death.
+        if (ref_enemyStatus.Equals(enemyStatus.death))
+        {
+            return;
+        }
         weaponControllr.LaunchWeapon(0);
         GetComponent<AudioSource>().PlayOneShot(ref_audios[0]);
         ref_bazooka_muzzle.SetActive(true);
@@ -619,9 +624,8 @@ public class Enemy_AI_Human : MonoBehaviour
             alert_Enemy();
         }
 
-        // Nothing stops this from running again on later hits before the object is destroyed, so
-        // death handling and scoring can repeat.
-        if (health <= 0)
+        // A dead enemy is not handled again on later hits before the object is destroyed.
+        if (health <= 0 && !ref_enemyStatus.Equals(enemyStatus.death))
         {
             emeyDied();
         }
@@ -679,11 +683,12 @@ public class Enemy_AI_Human : MonoBehaviour
 
     private Vector3 get_validPOS(Vector3 ref_origin, float range)
     {
-        // Loops until one sample yields a complete path. Once have_Path is true the loop is
-        // skipped and the previously stored position comes back unchanged, so callers clear
-        // have_Path first when they want a fresh point. Partial or invalid paths, or a sample that
-        // misses the NavMesh within 1 unit, just retry.
-        while (!(have_Path))
+        // Samples up to hit_for_path times until one yields a complete path; if none does, the
+        // previously stored position comes back. Once have_Path is true the loop is skipped and
+        // the stored position comes back unchanged, so callers clear have_Path first when they
+        // want a fresh point. Partial or invalid paths, or a sample that misses the NavMesh within
+        // 1 unit, just retry.
+        for (int i = 0; i < hit_for_path && !(have_Path); i++)
         {
             UnityEngine.NavMeshHit nav_Hit;
             // A random point within a sphere of radius range around ref_origin; with range 10 and

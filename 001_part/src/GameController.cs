@@ -141,10 +141,9 @@ public class GameController : MonoBehaviour
 		enemy_counter = 0;
 		if (Singleton<Game_Controller>.Instance.ref_Store_Inventory != null) 
 		{
-			// heathMultiplier is static, so its value survives scene reloads and each Awake adds
-			// to the previous total. With Get_Madikit() returning 2, a first load gives 20 + 10 =
-			// 30.
-			heathMultiplier = heathMultiplier + Singleton<Game_Controller>.Instance.ref_Store_Inventory.Get_Madikit() * 5;
+			// heathMultiplier is static and survives scene reloads, so each Awake starts again from
+			// 20. With Get_Madikit() returning 2 it gives 20 + 10 = 30.
+			heathMultiplier = 20 + Singleton<Game_Controller>.Instance.ref_Store_Inventory.Get_Madikit() * 5;
 		}
 		else
 		{

@@ -96,9 +96,8 @@ public class Store_Selection_Handler : MonoBehaviour {
 		ref_fail_buy_Popup.SetActive (false);
 		ref_comp_buy_Popup.SetActive (false);
 
-		// Start runs after the first OnEnable, so on the first opening this overrides the
-		// isplaypressed check.
-		Continue_Btn.SetActive(true);
+		// Start runs after the first OnEnable; Continue again shows only after play was pressed.
+		Continue_Btn.SetActive(Singleton<Game_Controller>.Instance.ref_MainMenuUI.isplaypressed);
 
 		// This is 2 because active_weapon_no is the weapon index plus one, and index 1 is the
 		// first weapon offered.
@@ -323,6 +322,7 @@ public class Store_Selection_Handler : MonoBehaviour {
 		switch (Btn_name) {
 		case "Weapon":
 			isweaponactive = true;
+			temp_weapon_no = 1;
 			Basic_Store_Settings();
 			Continue_Btn.SetActive(true);
 			
@@ -340,6 +340,7 @@ public class Store_Selection_Handler : MonoBehaviour {
 		// Medkits make no ownership check, so Buy is always shown.
 		case "Medikit":
 			isweaponactive = false;
+			temp_medikit_no = 0;
 			Buy_Objects.SetActive(true);
 			Continue_Btn.SetActive(false);
 			Object_name.text= ref_Medikit_Details [0].ref_medikit_name;

@@ -139,6 +139,7 @@ public class UIController : MonoBehaviour {
 
 	private void GameCompleteVoiceOver ()
 	{
+		if(Singleton<Game_Controller>.Instance.ref_soundController != null)
 		Singleton<Game_Controller>.Instance.ref_soundController.playGameComplete ();
 	}
 
@@ -217,7 +218,8 @@ public class UIController : MonoBehaviour {
 		Singleton<Game_Controller>.Instance.ref_soundController._BtnSound();
 
 		}
-		yield return new WaitForSeconds (0.1f);
+		// Real time, so the pause panel's buttons work while the game is paused.
+		yield return new WaitForSecondsRealtime (0.1f);
 
 		switch (btn_name) {
 

@@ -18,7 +18,7 @@ namespace UnityEngine
 		internal static List<Coroutine> routines = new List<Coroutine>();
 		internal static List<(Object obj, double due)> pendingDestroys = new List<(Object, double)>();
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysNext = new HashSet<KeyCode>();
-		internal static double now;
+		internal static double now, realNow;
 		internal static int frame;
 		static string nextScene;
 		static List<AsyncOperation> loads = new List<AsyncOperation>();
@@ -48,7 +48,7 @@ namespace UnityEngine
 		{
 			foreach (var g in objects) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
 			objects.Clear(); invokes.Clear(); routines.Clear(); pendingDestroys.Clear(); keysDown.Clear(); keysNext.Clear(); loads.Clear();
-			now = 0; frame = 0; Time.timeScale = 1; Time.deltaTime = 0; nextScene = null; Scene = null;
+			now = 0; realNow = 0; frame = 0; Time.timeScale = 1; Time.deltaTime = 0; nextScene = null; Scene = null;
 			PlayerPrefs.DeleteAll(); Random.InitState(1); RenderSettings.skybox = null;
 		}
 
@@ -58,6 +58,7 @@ namespace UnityEngine
 			keysDown = keysNext; keysNext = new HashSet<KeyCode>();
 			Time.deltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
+			realNow += seconds;
 			var live = Live();
 			foreach (var m in live.OfType<MonoBehaviour>())
 				if (!m.started && Running(m)) { m.started = true; Send(m, "Start"); }
@@ -71,7 +72,7 @@ namespace UnityEngine
 			foreach (var r in routines.ToList())
 			{
 				if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-				else if (r.frame < frame && (r.wait is WaitForSeconds w ? now >= r.since + w.seconds - 1e-6 : !(r.wait is AsyncOperation a) || a.isDone)) Advance(r);
+				else if (r.frame < frame && (r.wait is WaitForSeconds w ? now >= r.since + w.seconds - 1e-6 : r.wait is WaitForSecondsRealtime rt ? realNow >= rt.due - 1e-6 : !(r.wait is AsyncOperation a) || a.isDone)) Advance(r);
 			}
 			foreach (var m in Live().OfType<MonoBehaviour>()) if (m.started && Running(m)) Send(m, "LateUpdate");
 			foreach (var d in pendingDestroys.Where(d => d.due <= now + 1e-6).ToList())

@@ -198,6 +198,13 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	/// <summary>Waits in real time, which runs on while timeScale is 0.</summary>
+	public class WaitForSecondsRealtime : YieldInstruction
+	{
+		internal double due;
+		public WaitForSecondsRealtime(float seconds) { due = Engine.realNow + seconds; }
+	}
+
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
