@@ -110,8 +110,6 @@ public class Enemy_AI_Human : MonoBehaviour
         this.health = 100;
         stop_count = default_stop_count;
 
-        ref_anim = GetComponent<Animation>();
-
         if (ref_enemy_type.Equals(enemyType.ak47holder))
         {
             ref_anim.Play("Combat_mode");
@@ -383,7 +381,7 @@ public class Enemy_AI_Human : MonoBehaviour
                 }
                 if (this.stop_count <= 0)
                 {
-                    this.stop_count = stop_count = default_stop_count;
+                    this.stop_count = default_stop_count;
                     can_Move = true;
                     ref_enemyStatus = enemyStatus.petroling;
                     if (ref_enemy_type.Equals(enemyType.ak47holder))

@@ -125,7 +125,6 @@ public class GameController : MonoBehaviour
 	private void generate_player(UnityEngine.Transform pos)
 	{
 		UnityEngine.Vector3 ref_playerPOS = pos.position;
-		ref_playerPOS = new UnityEngine.Vector3(ref_playerPOS.x , ref_playerPOS.y , ref_playerPOS.z);
 		// The player is placed 1 unit above the spawn point.
 		ref_playerController.transform.position = new UnityEngine.Vector3(ref_playerPOS.x , ref_playerPOS.y + 1f , ref_playerPOS.z);
 		ref_playerController.SetActive(true);
@@ -144,10 +143,6 @@ public class GameController : MonoBehaviour
 			// heathMultiplier is static and survives scene reloads, so each Awake starts again from
 			// 20. With Get_Madikit() returning 2 it gives 20 + 10 = 30.
 			heathMultiplier = 20 + Singleton<Game_Controller>.Instance.ref_Store_Inventory.Get_Madikit() * 5;
-		}
-		else
-		{
-			heathMultiplier = heathMultiplier;
 		}
  	}
 
@@ -232,7 +227,6 @@ public class GameController : MonoBehaviour
         // The integer ranges give a first delay of 5 to 8 seconds and a repeat of 8 to 11 seconds.
         // Both are drawn once per call. Each further call adds another repeating invoke.
         InvokeRepeating("play_randomVoice_Overs", UnityEngine.Random.Range(5, 9), UnityEngine.Random.Range(8, 12));
-        GameObject[] doorsToOppen = ref_currentLevelMeta.DoorsToOpen;
     }
     public void start_Game()
 	{
@@ -257,7 +251,7 @@ public class GameController : MonoBehaviour
 			// Get Target to Spawn on Level New
 			Transform ref_startingPt = ref_currentLevelMeta.ref_desire_Level.ref_StartingPOS[i];
 		
-			GameObject ref_obj = UnityEngine.Object.Instantiate(enemiesList[0], ref_startingPt.position , Quaternion.identity) as GameObject;
+			Instantiate(enemiesList[0], ref_startingPt.position , Quaternion.identity);
 		}
 	}
     IEnumerator generate_Bazooka_Enemies(int length)
@@ -421,7 +415,7 @@ public class GameController : MonoBehaviour
 				// quota of enemiesShouldDie minus enemiesGenerated.
 				if (genCounter + 1 <= enemiesShouldDie - enemiesGenerated)
 				{
-					GameObject ref_obj = Instantiate(enemiesList[UnityEngine.Random.Range(0 , enemiesList.Length)], ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.position, ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.rotation)  as GameObject;
+					Instantiate(enemiesList[UnityEngine.Random.Range(0 , enemiesList.Length)], ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.position, ref_totalEnemiesMetas[enemy_metaIndex].ref_startingPOS.rotation);
 				}
 				// On the last pass the wave tally is folded into enemiesGenerated and reset for
 				// the next wave.
@@ -490,7 +484,6 @@ public class GameController : MonoBehaviour
 	private void generateWeapons(int instantiateAtThisLocation)
 	{
 		Vector3 ref_playerPOS = playerPosition[instantiateAtThisLocation].transform.position;
-		ref_playerPOS = new Vector3(ref_playerPOS.x , ref_playerPOS.y , ref_playerPOS.z);
 		ref_playerController.transform.position = new Vector3(ref_playerPOS.x , ref_playerPOS.y + 1f  , ref_playerPOS.z);
 		ref_playerController.SetActive(true);
 

@@ -13,8 +13,7 @@ public class Loading : MonoBehaviour
 	public IEnumerator Start()
 	{
 	levelToLoad = PlayerPrefs.GetString("LevelToLoadNow");
-	AsyncOperation asyncs;
-	asyncs = Application.LoadLevelAsync(levelToLoad);	
+	AsyncOperation asyncs = Application.LoadLevelAsync(levelToLoad);	
 	// Yielding the operation pauses this coroutine until the scene finishes loading.
 	yield return asyncs;
 	}

@@ -124,7 +124,7 @@ public class Scene_Controller : MonoBehaviour {
 
 			Transform ref_startingPt = ref_currentLevelMeta.ref_desire_Level.ref_StartingPOS [i];
 
-			GameObject ref_obj = Instantiate (ref_enemies_List [selected_enemyIndex], ref_startingPt.position, Quaternion.identity) as GameObject;
+			Instantiate (ref_enemies_List [selected_enemyIndex], ref_startingPt.position, Quaternion.identity);
 			Debug.Log ("Enmey Meta Index is" + enemy_Seq_Index);
 	
 			enemy_Seq_Index++;

@@ -364,8 +364,6 @@ public class UIController : MonoBehaviour {
 
 			Invoke ("AddingTimeEffect", 1.0f);
 			update_Health ();
-		} else if (available_Medkit <=0) {
-
 		}
 	}
 
