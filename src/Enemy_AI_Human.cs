@@ -61,8 +61,8 @@ public class Enemy_AI_Human : MonoBehaviour
     private bool is_Alert = false;
     private Vector3 ref_valid_POS;
     private Vector3 s;
-    private UnityEngine.NavMeshAgent ref_agent;
-    private UnityEngine.NavMeshPath path;
+    private NavMeshAgent ref_agent;
+    private NavMeshPath path;
     [HideInInspector]
     public bool can_Move = true;
     private int pet_Index = 1;
@@ -102,8 +102,8 @@ public class Enemy_AI_Human : MonoBehaviour
 
     private void set_BasicParams()
     {
-        ref_agent = this.GetComponent<UnityEngine.NavMeshAgent>();
-        path = new UnityEngine.NavMeshPath();
+        ref_agent = this.GetComponent<NavMeshAgent>();
+        path = new NavMeshPath();
         ref_anim = this.GetComponent<Animation>();
         this.speed = basic_speed;
         // Health is reset to 100 here, overriding any Inspector value.
@@ -168,7 +168,7 @@ public class Enemy_AI_Human : MonoBehaviour
                     // Damage is applied through the game controller with the "enemy" source rather
                     // than a numeric amount, so only hits whose root object is tagged Player
                     // count.
-                    if (hit.transform.gameObject.transform.root.transform.gameObject.CompareTag("Player"))
+                    if (hit.transform.root.CompareTag("Player"))
                     {
 
                         Singleton<Game_Controller>.Instance.ref_gameController.updatePlayerHealthBar("enemy");
@@ -333,7 +333,7 @@ public class Enemy_AI_Human : MonoBehaviour
             RaycastHit hit;
             if ((!is_Alert) && (Physics.Raycast(ray_point.transform.position, ray_direction, out hit, 1000f)))
             {
-                if (hit.transform.gameObject.transform.root.transform.gameObject.CompareTag("Player"))
+                if (hit.transform.root.CompareTag("Player"))
                 {
                     alert_Enemy();
                 }
@@ -688,27 +688,27 @@ public class Enemy_AI_Human : MonoBehaviour
         // 1 unit, just retry.
         for (int i = 0; i < hit_for_path && !(have_Path); i++)
         {
-            UnityEngine.NavMeshHit nav_Hit;
+            NavMeshHit nav_Hit;
             // A random point within a sphere of radius range around ref_origin; with range 10 and
             // origin (0,0,0) it can land anywhere up to 10 units away, including above or below
             // the mesh.
             Vector3 testVec = range * UnityEngine.Random.insideUnitSphere + ref_origin;
-            if (UnityEngine.NavMesh.SamplePosition(testVec, out nav_Hit, 1f, -1))
+            if (NavMesh.SamplePosition(testVec, out nav_Hit, 1f, -1))
             {
                 if (ref_agent.CalculatePath(nav_Hit.position, path))
                 {
                     switch (path.status)
                     {
-                        case UnityEngine.NavMeshPathStatus.PathComplete:
+                        case NavMeshPathStatus.PathComplete:
                             ref_valid_POS = nav_Hit.position;
                             have_Path = true;
                             break;
 
-                        case UnityEngine.NavMeshPathStatus.PathPartial:
+                        case NavMeshPathStatus.PathPartial:
                             Debug.Log("Partial");
                             break;
 
-                        case UnityEngine.NavMeshPathStatus.PathInvalid:
+                        case NavMeshPathStatus.PathInvalid:
                             Debug.Log("Invalid");
                             break;
                     }

@@ -10,9 +10,9 @@ using SmartLocalization;
 public class GameController : MonoBehaviour
 {
 	public GameObject ref_canvas;
-	public UnityEngine.GameObject ref_intro;
-	public UnityEngine.GameObject ref_videoObjs;
-	public UnityEngine.AudioClip ref_hit_sound;
+	public GameObject ref_intro;
+	public GameObject ref_videoObjs;
+	public AudioClip ref_hit_sound;
 	public GameObject mov_player;
 	public int enemyDeathCounter;
 	public int waveIndexCounter;
@@ -48,7 +48,7 @@ public class GameController : MonoBehaviour
     //REFERENCE OF MY PLAYER
 	public static int heathMultiplier = 20;
 	public GameObject ref_playerController;
-	public UnityEngine.UI.Image ref_HealthSlider;
+	public Image ref_HealthSlider;
 	public GameObject ref_damgeEffects;
 	public GameObject ref_Joystic;
 	public AudioClip zombie_Death_Sound;
@@ -122,11 +122,11 @@ public class GameController : MonoBehaviour
 	public void Zombie_Dog_Killed()
 	{
 	}	
-	private void generate_player(UnityEngine.Transform pos)
+	private void generate_player(Transform pos)
 	{
-		UnityEngine.Vector3 ref_playerPOS = pos.position;
+		Vector3 ref_playerPOS = pos.position;
 		// The player is placed 1 unit above the spawn point.
-		ref_playerController.transform.position = new UnityEngine.Vector3(ref_playerPOS.x , ref_playerPOS.y + 1f , ref_playerPOS.z);
+		ref_playerController.transform.position = new Vector3(ref_playerPOS.x , ref_playerPOS.y + 1f , ref_playerPOS.z);
 		ref_playerController.SetActive(true);
 	}
 
@@ -189,8 +189,8 @@ public class GameController : MonoBehaviour
 		target_count = ref_currentLevelMeta.ref_desire_Level.ref_StartingPOS.Length + ref_currentLevelMeta.ref_desire_Level.ref_Bazooka_StartingPOS.Length;
 		ref_gameText.text = " : 0 / " + target_count.ToString();
 		ref_textPts.text = " : " + score.ToString();
-		if (UnityEngine.GameObject.Find("SoundController") != null)
-			UnityEngine.GameObject.Find("SoundController").GetComponent<SoundController>().changeBGClipforGamePlay();
+		if (GameObject.Find("SoundController") != null)
+			GameObject.Find("SoundController").GetComponent<SoundController>().changeBGClipforGamePlay();
 		isFromGamePlay = true;
 
 		hostage_dest = player.transform;
@@ -246,7 +246,7 @@ public class GameController : MonoBehaviour
 		for(int i = 0 ; i < length ; i++)
 		{
 			// A zero wait still yields one frame, so spawns are spread one per frame.
-			yield return new UnityEngine.WaitForSeconds(0f);
+			yield return new WaitForSeconds(0f);
 
 			// Get Target to Spawn on Level New
 			Transform ref_startingPt = ref_currentLevelMeta.ref_desire_Level.ref_StartingPOS[i];
@@ -258,7 +258,7 @@ public class GameController : MonoBehaviour
     {
         for (int i = 0; i < length; i++)
         {
-            yield return new UnityEngine.WaitForSeconds(0f);
+            yield return new WaitForSeconds(0f);
 
             Transform ref_bazookaPT = ref_currentLevelMeta.ref_desire_Level.ref_Bazooka_StartingPOS[i];
 			Instantiate(enemiesList[1], ref_bazookaPT.position, Quaternion.identity);
@@ -392,7 +392,7 @@ public class GameController : MonoBehaviour
 		int genCounter = 0;
 		while (genCounter < totalenemies)
 		{
-			yield return new UnityEngine.WaitForSeconds(0.1f);
+			yield return new WaitForSeconds(0.1f);
 			if (created_Obj < target_count)
 			{
 				// The integer Range excludes its upper bound and yields 0 to 9, so ValueType
@@ -433,9 +433,9 @@ public class GameController : MonoBehaviour
 
 	public void ShowRewardedVideo()
 	{
-        if (UnityEngine.GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>() != null)
+        if (GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>() != null)
         {
-            UnityEngine.GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().show_rewarded_Video_Admob_Unity();
+            GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().show_rewarded_Video_Admob_Unity();
         }
     }
 
@@ -463,22 +463,22 @@ public class GameController : MonoBehaviour
 			}
 		};
 		Advertisement.Show (null, options);	
-		UnityEngine.GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
+		GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
 		// timeScale is global and outlives the scene, so it must be restored to 1 before loading.
 		// Otherwise the next scene starts frozen.
 		Time.timeScale = 1;
 		PlayerPrefs.SetString("LevelToLoadNow", Application.loadedLevelName);
-		UnityEngine.Application.LoadLevel("Loading");
+		Application.LoadLevel("Loading");
 
 	}
 
 	public void mainMenuMethod()
 	{
-        UnityEngine.GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
-        UnityEngine.GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
+        GameObject.Find("Admob").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial();
+        GameObject.Find("SoundController").GetComponent<SoundController>().playButtonsSound();
 		Time.timeScale = 1;
-		Destroy(UnityEngine.GameObject.Find("SoundController"));
-		UnityEngine.Application.LoadLevel("Menu");
+		Destroy(GameObject.Find("SoundController"));
+		Application.LoadLevel("Menu");
 	}
 
 	private void generateWeapons(int instantiateAtThisLocation)

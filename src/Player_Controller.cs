@@ -54,7 +54,7 @@ public class Player_Controller : MonoBehaviour {
 
     void commmonDamage(GameObject target)
     {
-        Debug.Log("JANAB name is" + target.gameObject.name);
+        Debug.Log("JANAB name is" + target.name);
         if (target.GetComponent<Enemy_Body>() != null)
         {
             target.GetComponent<Enemy_Body>().Damage_Enemey(50);
@@ -75,7 +75,7 @@ public class Player_Controller : MonoBehaviour {
             Debug.Log("hit " + hit.transform.gameObject.name);
             // The tag is read from the root, so a hit on any child collider of an enemy counts,
             // but damage lands only if the hit object itself has Enemy_Body.
-            if (hit.transform.gameObject.transform.root.transform.gameObject.CompareTag("Enemy"))
+            if (hit.transform.root.CompareTag("Enemy"))
             {
                 Instantiate(ref_blood, hit.transform.position, Quaternion.identity);
                 commmonDamage(hit.transform.gameObject);

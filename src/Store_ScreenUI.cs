@@ -13,7 +13,7 @@ public class Store_ScreenUI : MonoBehaviour {
 	public void SubItemClicked (int sub_item)
 	{
 		Store_Selection_Handler ref_handler = GetComponent<Store_Selection_Handler> ();
-		Store_Inventroy ref_inventory = ref_handler.ref_store_Setting.gameObject.GetComponent<Store_Inventroy> ();
+		Store_Inventroy ref_inventory = ref_handler.ref_store_Setting;
 		int type = ref_handler.isweaponactive ? 1 : 0;
 		string item_name = ref_inventory.ref_Inventory_Types [type].ref_Inventory_Sub_Types [sub_item].inventory_Sub_name;
 

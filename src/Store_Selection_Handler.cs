@@ -202,7 +202,7 @@ public class Store_Selection_Handler : MonoBehaviour {
 		temp_weapon_no = ref_weapons_Details [weapon_no].ref_weapon_id;
 
 		// ref_weapons_Details and inventory type 1's sub-types must line up index for index.
-		if (PlayerPrefs.GetInt (ref_store_Setting. gameObject.GetComponent <Store_Inventroy>().ref_Inventory_Types [1].ref_Inventory_Sub_Types [weapon_no].inventory_Sub_name, 0) == 1) {
+		if (PlayerPrefs.GetInt (ref_store_Setting.ref_Inventory_Types [1].ref_Inventory_Sub_Types [weapon_no].inventory_Sub_name, 0) == 1) {
 			
 			ref_weapons_Details[weapon_no].ref_weapon_image.color= Color.white;
 			
@@ -214,7 +214,7 @@ public class Store_Selection_Handler : MonoBehaviour {
 			ref_weapons_Details[weapon_no].ref_weapon_image.color= Color.black;
 			
 			// The price shown comes from the inventory, not from ref_price.
-			object_price.text = ref_store_Setting.gameObject.GetComponent<Store_Inventroy>().ref_Inventory_Types[1].ref_Inventory_Sub_Types[weapon_no].price.ToString();
+			object_price.text = ref_store_Setting.ref_Inventory_Types[1].ref_Inventory_Sub_Types[weapon_no].price.ToString();
 			Buy_Objects.SetActive(true);
 			
 		}
@@ -229,7 +229,7 @@ public class Store_Selection_Handler : MonoBehaviour {
 
 			// Owned weapons are tinted white and locked ones black. The current one is then
 			// overwritten with red.
-			if (PlayerPrefs.GetInt (ref_store_Setting.gameObject.GetComponent <Store_Inventroy>().ref_Inventory_Types [1].ref_Inventory_Sub_Types [i].inventory_Sub_name, 0) == 1) {
+			if (PlayerPrefs.GetInt (ref_store_Setting.ref_Inventory_Types [1].ref_Inventory_Sub_Types [i].inventory_Sub_name, 0) == 1) {
 				
 				ref_weapons_Details [i].ref_weapon_image.color= Color.white;
 		
@@ -267,7 +267,7 @@ public class Store_Selection_Handler : MonoBehaviour {
 		// forces it on if the current weapon is owned.
 		for (int i=0; i<ref_weapons_Details.Length; i++) {
 
-			if (PlayerPrefs.GetInt (ref_store_Setting.gameObject.GetComponent <Store_Inventroy>().ref_Inventory_Types [1].ref_Inventory_Sub_Types [i].inventory_Sub_name, 0) == 1) {
+			if (PlayerPrefs.GetInt (ref_store_Setting.ref_Inventory_Types [1].ref_Inventory_Sub_Types [i].inventory_Sub_name, 0) == 1) {
 				
 				Continue_Btn.SetActive(true);
 				
@@ -278,7 +278,7 @@ public class Store_Selection_Handler : MonoBehaviour {
 				
 			}
 
-			if (PlayerPrefs.GetInt (ref_store_Setting.gameObject.GetComponent <Store_Inventroy>().ref_Inventory_Types [1].ref_Inventory_Sub_Types [temp_weapon_no].inventory_Sub_name, 0) == 1) {
+			if (PlayerPrefs.GetInt (ref_store_Setting.ref_Inventory_Types [1].ref_Inventory_Sub_Types [temp_weapon_no].inventory_Sub_name, 0) == 1) {
 				
 				
 				Buy_Objects.SetActive(false);

@@ -29,11 +29,11 @@ public class barelExplosion : MonoBehaviour
 		{
 			//apply damage to enmey
 			
-			if(col.gameObject.transform.root.transform.gameObject.CompareTag("Enemy"))
+			if(col.transform.root.CompareTag("Enemy"))
 			{
-				col.gameObject.transform.root.transform.gameObject.GetComponent<Enemy_AI_Human>().ApplyDamage(100);
+				col.transform.root.GetComponent<Enemy_AI_Human>().ApplyDamage(100);
 			}
-			else if(col.gameObject.transform.root.transform.gameObject.CompareTag("Player"))
+			else if(col.transform.root.CompareTag("Player"))
 			{
 				Singleton<Game_Controller>.Instance.ref_gameController.updatePlayerHealthBar("barell");
 			}
