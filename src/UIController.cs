@@ -34,7 +34,7 @@ public class UIController : MonoBehaviour {
 	public Text ref_availble_HealthTEXT;
 
 	bool canFire = false;
-	float fireRate;
+	float lastFireTime;
 	int weaponIndex;
 
 	public enum GameStatus {None, Running, Complete}
@@ -98,7 +98,7 @@ public class UIController : MonoBehaviour {
 
 		// Holding fire repeats every 0.27 s. For a shot at 10.0, the next fires on the first frame
 		// after 10.27.
-		if (canFire && Time.time - fireRate > 0.27f )
+		if (canFire && Time.time - lastFireTime > 0.27f )
 		{
 			FireG ();
 			
@@ -454,7 +454,7 @@ public class UIController : MonoBehaviour {
 	public void FireG()
 	{
 		// Stores the last shot time that the auto-fire interval is measured from.
-		fireRate = Time.time;
+		lastFireTime = Time.time;
 	}
 	public void restrat ()
 	{
