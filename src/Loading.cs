@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using System;
-using Boo.Lang;
-using UnityScript.Lang;
 
 [Serializable]
 public class Loading : MonoBehaviour

@@ -154,6 +154,3 @@ namespace UnityEngine.UI
 		public bool interactable = true;
 	}
 }
-
-namespace Boo.Lang { class Namespace { } }
-namespace UnityScript.Lang { class Namespace { } }
