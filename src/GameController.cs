@@ -107,7 +107,7 @@ public class GameController : MonoBehaviour
 
 	[HideInInspector]
 	public int enemy_metaIndex;
-	private Transform my_player;
+	private Transform player_StartingPOS;
 
 	public int created_Obj;
 	public int target_count;
@@ -136,7 +136,7 @@ public class GameController : MonoBehaviour
 		Singleton<Game_Controller>.Instance.ref_gameController = this;
 		// Mission and level numbers are 1-based. A value of 0 would index -1 and throw.
 		ref_currentLevelMeta = ref_modes[Singleton<Game_Controller>.Instance.selected_Mission -1 ].ref_levelMetas[Singleton<Game_Controller>.Instance.selected_Level -1];
-		my_player = ref_currentLevelMeta.ref_PlayerPOS;
+		player_StartingPOS = ref_currentLevelMeta.ref_PlayerPOS;
 		enemy_counter = 0;
 		if (Singleton<Game_Controller>.Instance.ref_Store_Inventory != null) 
 		{
@@ -235,7 +235,7 @@ public class GameController : MonoBehaviour
 		ref_canvas.SetActive(true);
         heli_skip_button.SetActive(false);
         set_basic_Stuff();
-        generate_player(my_player);
+        generate_player(player_StartingPOS);
         StartCoroutine("generate_Enemies", ref_currentLevelMeta.ref_desire_Level.ref_StartingPOS.Length);
 		StartCoroutine("generate_Bazooka_Enemies", ref_currentLevelMeta.ref_desire_Level.ref_Bazooka_StartingPOS.Length);
     }

@@ -49,7 +49,7 @@ public class Scene_Controller : MonoBehaviour {
 
 	public int currentLevel;
 	private LevelMeta ref_currentLevelMeta;
-	private int default_Length;
+	private int wave_Length;
 	private int selected_enemyIndex;
 
 	int enemeis_Counter;
@@ -84,8 +84,8 @@ public class Scene_Controller : MonoBehaviour {
 
 	public void start_Game ()
 	{
-		// Relies on setLevel having set default_Length to the first wave's size.
-		StartCoroutine ("generate_Enemies",default_Length);
+		// Relies on setLevel having set wave_Length to the first wave's size.
+		StartCoroutine ("generate_Enemies",wave_Length);
 
 	}
 
@@ -99,7 +99,7 @@ public class Scene_Controller : MonoBehaviour {
 			ref_currentLevelMeta = ref_modes [Singleton<Game_Controller>.Instance.selected_Mission - 1].ref_levelMetas [Singleton<Game_Controller>.Instance.selected_Level - 1];
 			selected_enemyIndex = ref_currentLevelMeta.ref_selected_enemyIndex;
 			total_waves = ref_currentLevelMeta.total_waves;
-			default_Length = total_waves [waves_Counter - 1];
+			wave_Length = total_waves [waves_Counter - 1];
 
 			// Totals every wave, so waves {3, 5} give 8.
 			foreach (int i in total_waves) {
@@ -107,7 +107,7 @@ public class Scene_Controller : MonoBehaviour {
 
 			}
 			Debug.Log ("Total Enemies are " + total_enemies);
-			Debug.Log ("Default Enemies are " + default_Length);
+			Debug.Log ("Default Enemies are " + wave_Length);
 		}
 	}
 
@@ -137,14 +137,14 @@ public class Scene_Controller : MonoBehaviour {
 	{
 		enemeis_Counter++;
 		total_enemies--;
-		if (enemeis_Counter == default_Length)
+		if (enemeis_Counter == wave_Length)
 			Debug.Log ("condition 1 is true");
-		if (total_enemies > default_Length)
+		if (total_enemies > wave_Length)
 			Debug.Log ("condition 2 is true");
 		if (waves_Counter < total_waves.Length)
 			Debug.Log ("condition 3 is true");
 		Debug.Log ("total_enemies Enemies are " + total_enemies);
-		Debug.Log ("default Enemies are " + default_Length);
+		Debug.Log ("default Enemies are " + wave_Length);
 		// The game is complete once enemies left across all waves reaches zero. Game_Complete runs
 		// 3 seconds later.
 		if (total_enemies <= 0) {
@@ -153,13 +153,13 @@ public class Scene_Controller : MonoBehaviour {
 		}
 		// Starts the next wave only after every enemy of the current wave has died and more waves
 		// remain. The last wave never triggers a new one.
-		if (enemeis_Counter == default_Length && waves_Counter < total_waves.Length) {
+		if (enemeis_Counter == wave_Length && waves_Counter < total_waves.Length) {
 			enemeis_Counter = 0;
 			waves_Counter++;
-			default_Length = total_waves [waves_Counter - 1];
+			wave_Length = total_waves [waves_Counter - 1];
 			Debug.Log ("JANAB generate Wave NO" + waves_Counter);
-			Debug.Log ("Enemeis to generate" + default_Length);
-			StartCoroutine ("generate_Enemies", default_Length);
+			Debug.Log ("Enemeis to generate" + wave_Length);
+			StartCoroutine ("generate_Enemies", wave_Length);
 
 			
 		}
